@@ -1,0 +1,162 @@
+using System;
+using PIEHid32Net;
+using System.Windows.Forms;
+using DaldeTix.Data;
+
+namespace DaldeTix.Controller.Devices.XKeys
+{
+   /// <summary>
+   /// Decoded with the same layout as XK12Switch: a 4x3 bit grid in bytes 3..6.
+   /// </summary>
+   public class XK3Switch:XKeyBase
+    {
+        public XK3Switch(XKeysConfig cfg)
+        {
+            Config = cfg;
+        }
+        public override bool InitDevice()
+        {
+            this.mDevice = null;
+
+            PIEDevice[] xkeydevices = PIEDevice.EnumeratePIE();
+            for (int i = 0; i < xkeydevices.Length; i++)
+            {
+                if (xkeydevices[i].Pid == Config.PID && xkeydevices[i].HidUsagePage == 12)
+                {
+                    mDevice = xkeydevices[i];
+                    break;
+                }
+            }
+
+            // When no matching PID is found on usage page 12, mDevice stays null and InitDevice
+            // returns false.
+            if (mDevice != null)
+            {
+                mDevice.SetupInterface();
+                mDevice.suppressDuplicateReports = false;
+
+                lastdata = new byte[mDevice.ReadLength];
+                mDevice.SetErrorCallback(this);
+                mDevice.SetDataCallback(this);
+                mDevice.callNever = false;
+
+                int maxFunction = 4;
+                int maxRow = 3;
+               // One indicator per bit position 8*f + r, starting at -1 until a report arrives.
+               for (int f = 0; f < maxFunction; f++)
+                {
+                    for (int r = 0; r < maxRow; r++)
+                    {
+                        int bitmask = (int)Math.Pow(2, r);
+                        int xindex = 8 * f + r;
+                        Byte currbuttonstate = (Byte)((lastdata[f + 3]) & bitmask);
+                        IndicatorOfValueSet item = new IndicatorOfValueSet();
+                        item.ID = xindex;
+                        
+                        item.Value = -1;
+                        ButtonsGroup.Groups.Add(item);
+                    }
+                }
+
+
+                wData = new byte[mDevice.WriteLength]; //First byte must be zero
+                                                       //initialize
+                for (int f = 0; f < mDevice.WriteLength; f++)
+                {
+                    wData[f] = 0;
+                }
+                wData[1] = 0xb1;
+                int stat = 404;
+                ButtonStatusChanged = true;
+                // Retries while WriteData returns 404 (busy), without bound.
+                while (stat == 404)
+                { //Handle blocking
+                    stat = mDevice.WriteData(wData);
+                }
+                return true;
+            }
+            else
+                return false;
+        }
+        public override void Close()
+        {
+            if (mDevice != null)
+            {
+                mDevice.CloseInterface();
+            }
+        }
+        public override void ProcessData(Byte[] data, PIEDevice sourceDevice, int error)
+        {
+            // Only reports from this device are handled.
+            if (sourceDevice != this.mDevice) return;
+            String strOut = "Callback: " + sourceDevice.Pid + ", ID: , data=";
+            for (int i = 0; i < sourceDevice.ReadLength; i++)
+            {
+                strOut = strOut + data[i].ToString("X2") + " ";
+            }
+
+
+
+            // Reports with byte 2 at 4 or above are dropped before any state is updated.
+            if (data[2] < 4) // key pressed
+            {
+                int maxFunction = 4;
+                int maxRow = 3;
+                String strMessage = "Buttons: ";
+                for (int f = 0; f < maxFunction; f++)
+                {
+                    for (int r = 0; r < maxRow; r++)
+                    {
+                        int bitmask = (int)Math.Pow(2, r);
+                        int xindex = 8 * f + r;
+                        Byte currbuttonstate = (Byte)((data[f + 3]) & bitmask);
+                        Byte lastbuttonstate = (Byte)((lastdata[f + 3]) & bitmask);
+                        int type = 0;
+                        if (currbuttonstate != 0 && lastbuttonstate == 0)
+                            type = 1;
+                        else if (currbuttonstate != 0 && lastbuttonstate != 0)
+                            type = 2;
+                        else if (currbuttonstate == 0 && lastbuttonstate != 0)
+                            type = 3;
+                        switch (type)
+                        {
+                            case 1: strMessage = strMessage + xindex.ToString() + "Press Down "; break;
+                            case 2: strMessage = strMessage + xindex.ToString() + "Pressed "; break;
+                            case 3: strMessage = strMessage + xindex.ToString() + "released "; break;
+                        }
+
+                        // Only edges set the flag; held buttons do not.
+                        if (type == 1 || type == 3)
+                        {//Status changed
+                            ButtonStatusChanged = true;
+                        }
+
+                        IndicatorOfValueSet item = ButtonsGroup.GetIndicatorByID(xindex);
+                        if (item != null)
+                        {
+                            item.Value = (currbuttonstate == 0 ? 0 : 1);
+                        }
+
+                    }
+                }
+
+                savez = data[9];
+
+                // Big-endian 32-bit value from bytes 13..16.
+                long newaddr = ((((long)(data[13])) << 24) + (((long)(data[14])) << 16) + (((long)(data[15])) << 8) + (long)(data[16]));
+                long newms = newaddr / 1000; //It's in microseconds!
+                long difftime = newaddr - saveabsolutetime;
+                saveabsolutetime = newaddr;
+
+                // Copied only after decoding, because the edge test above reads the previous
+                // report from lastdata.
+                for (int i = 0; i < sourceDevice.ReadLength; i++)
+                {
+                    lastdata[i] = data[i];
+                }
+            }
+
+        }
+
+    }
+}
