@@ -238,6 +238,10 @@ namespace DaldeTix
       resizeToolStripMenuItem.Checked = mIsResizing;
       btnRight.Visible = mIsResizing;
       btnDown.Visible = mIsResizing;
+      // The handles were hidden while the size changed, so they are put back on the right and
+      // bottom edges; their anchors keep them there from now on.
+      btnRight.Location = new Point(this.ClientSize.Width - btnRight.Width - 2, (this.ClientSize.Height - btnRight.Height) / 2);
+      btnDown.Location = new Point((this.ClientSize.Width - btnDown.Width) / 2, this.ClientSize.Height - btnDown.Height - 2);
       // While resizing, the form stays fully opaque; otherwise it sits at half opacity until the
       // mouse enters.
       this.Opacity = mIsResizing ? 1 : 0.5;

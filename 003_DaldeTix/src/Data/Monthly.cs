@@ -83,8 +83,8 @@ namespace DaldeTix.Data
 
                 if (DayWeekIndex == 5)
                 {
-                    // This branch never compares DayOfWeek, so every day of the last week matches.
-                    return IsLastWeek(time);
+                    // The last such weekday is the one that falls in the month's last seven days.
+                    return IsLastWeek(time) && time.DayOfWeek == DayOfWeek;
                 }
                 else
                 {

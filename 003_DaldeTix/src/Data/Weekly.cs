@@ -90,10 +90,10 @@ namespace DaldeTix.Data
 
         private bool CheckWeek(DateTime time)
         {
-            // Week numbers restart every year, so the difference is only meaningful when both
-            // dates fall in the same year.
-            int w1 = WeekOfYear(time);
-            int w2 = WeekOfYear(StartTime);
+            // Weeks are counted from a fixed Sunday, so the difference also holds across a new
+            // year.
+            int w1 = WeekIndex(time);
+            int w2 = WeekIndex(StartTime);
 
             int result = w1 - w2;
             // A negative difference still passes when it is a multiple: with weeks 10 and 14 and
@@ -101,10 +101,10 @@ namespace DaldeTix.Data
             return result % IntervalWeek == 0;
         }
 
-        private int WeekOfYear(DateTime time)
+        private int WeekIndex(DateTime time)
         {
-            System.Globalization.GregorianCalendar cal = new System.Globalization.GregorianCalendar();
-            return cal.GetWeekOfYear(time, System.Globalization.CalendarWeekRule.FirstDay, System.DayOfWeek.Sunday);
+            // DateTime.MinValue is a Monday, so its Sunday-based week began the day before.
+            return ((time.Date - DateTime.MinValue).Days + 1) / 7;
 
         }
     }

@@ -78,8 +78,8 @@ namespace DaldeTix.Data
 
                 if (DayWeekIndex == 5)
                 {
-                    // With index 5, any day of the last seven matches, whatever its weekday.
-                    return IsLastWeek(time);
+                    // The last such weekday is the one that falls in the month's last seven days.
+                    return IsLastWeek(time) && time.DayOfWeek == DayOfWeek;
                 }
                 else
                 {
