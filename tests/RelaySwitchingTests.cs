@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 using DaldeTix;
 using Xunit;
 
@@ -73,10 +74,10 @@ namespace DaldeTix.Tests
       {
         int before = FormDriver.BoardBits("R2x", 0) & 2;
         Point start = form.Location;
-        var button = FormDriver.Find(form, "btnMain");
+        Control button = FormDriver.Find(form, "btnMain");
         FormDriver.Mouse(button, "OnMouseDown", 5, 5);
         FormDriver.Mouse(button, "OnMouseMove", 35, 25);
-        ((System.Windows.Forms.Button)button).PerformClick();
+        ((Button)button).PerformClick();
 
         Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
         Assert.Equal(before, FormDriver.BoardBits("R2x", 0) & 2);
