@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DaldeTix;
 using Xunit;
@@ -62,6 +64,52 @@ namespace DaldeTix.Tests
       saved = FormDriver.ReadCfg();
       Assert.Equal("Relay OFF", saved.style_RelayOff.buttonText);
       Assert.Equal(enumAction.Toggle, saved.Action);
+    }
+
+    [Fact]
+    public void AboutShowsTheAssemblyNameAndVersionAndOkClosesIt()
+    {
+      frmMain form = FormDriver.Open(OffRelayConfig());
+      Form about = null;
+      string shown = null;
+      bool closedByTest = false;
+      Timer timer = new Timer();
+      timer.Interval = 100;
+      timer.Tick += delegate
+      {
+        foreach (Form open in Application.OpenForms)
+        {
+          if (open is frmAbout)
+          {
+            if (about != null)
+            {
+              // OK left it open: close it so that the test fails rather than hangs.
+              closedByTest = true;
+              open.Close();
+              break;
+            }
+            about = open;
+            shown = FormDriver.Find(open, "lblName").Text;
+            ((Button)FormDriver.Find(open, "btnOK")).PerformClick();
+            break;
+          }
+        }
+      };
+      timer.Start();
+      try
+      {
+        FormDriver.MenuItem(form, "aboutToolStripMenuItem");
+        AssemblyName name = typeof(frmMain).Assembly.GetName();
+        Assert.Equal(name.Name + " " + name.Version, shown);
+        Assert.False(closedByTest);
+        Assert.False(about.Visible);
+        Assert.DoesNotContain(about, Application.OpenForms.Cast<Form>());
+      }
+      finally
+      {
+        timer.Dispose();
+        form.Close();
+      }
     }
 
     [Fact]
