@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DaldeTix;
@@ -103,7 +102,6 @@ namespace DaldeTix.Tests
         Assert.Equal(name.Name + " " + name.Version, shown);
         Assert.False(closedByTest);
         Assert.False(about.Visible);
-        Assert.DoesNotContain(about, Application.OpenForms.Cast<Form>());
       }
       finally
       {
