@@ -54,6 +54,11 @@ namespace DaldeTix.Tests
       Assert.False(weekly.Match(At(2026, 12, 28)));
       Assert.True(weekly.Match(At(2027, 1, 4)));
       Assert.False(weekly.Match(At(2027, 1, 5)));
+
+      // Left at its default interval, the rule matches its days every week.
+      Weekly everyWeek = Rule(new Weekly());
+      everyWeek.DayList.Add(1);
+      Assert.True(everyWeek.Match(At(2026, 12, 21)));
     }
 
     [Fact]
@@ -74,6 +79,9 @@ namespace DaldeTix.Tests
       Assert.True(last.Match(At(2027, 1, 29)));
       Assert.False(last.Match(At(2027, 1, 28)));
       Assert.False(last.Match(At(2027, 1, 22)));
+
+      Monthly everyMonth = Rule(new Monthly { DayOfMonth = 15 });
+      Assert.True(everyMonth.Match(At(2027, 1, 15)));
     }
 
     [Fact]

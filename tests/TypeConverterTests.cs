@@ -1,5 +1,6 @@
 using DaldeTix;
 using DaldeTix.Data;
+using System.Windows.Forms;
 using Xunit;
 
 namespace DaldeTix.Tests
@@ -28,12 +29,45 @@ namespace DaldeTix.Tests
     }
 
     [Fact]
-    public void AValueOver255StopsTheConversion()
+    public void AValueOutsideTheByteRangeStopsTheConversion()
     {
       Assert.Equal("A", TypeConverter.ToAnsiString("65 256 66", emDataFormat.Dec));
       Assert.Equal("A", TypeConverter.ToAnsiString("41 100 42", emDataFormat.Hex));
       Assert.Equal(new byte[] { 1 }, TypeConverter.GetInstanceData("1 300 2", emDataFormat.Dec));
       Assert.Equal(new byte[] { 1 }, TypeConverter.GetInstanceData("01 1FF 02", emDataFormat.Hex));
+      Assert.Equal("A", TypeConverter.ToAnsiString("65 -1 66", emDataFormat.Dec));
+      Assert.Equal(new byte[] { 1 }, TypeConverter.GetInstanceData("1 -1 2", emDataFormat.Dec));
+    }
+
+    [Fact]
+    public void AMalformedDecimalTokenIsShownAndStopsTheCommandData()
+    {
+      // The converter shows the parse error in a message box; a timer answers it.
+      bool shown = false;
+      Timer timer = new Timer();
+      timer.Interval = 100;
+      timer.Tick += delegate
+      {
+        foreach (Form open in Application.OpenForms)
+        {
+          if (open.GetType().Name == "MessageBoxForm")
+          {
+            shown = true;
+            open.Close();
+            break;
+          }
+        }
+      };
+      timer.Start();
+      try
+      {
+        Assert.Equal(new byte[] { 1 }, TypeConverter.GetInstanceData("1 x 2", emDataFormat.Dec));
+        Assert.True(shown);
+      }
+      finally
+      {
+        timer.Dispose();
+      }
     }
   }
 }

@@ -89,11 +89,12 @@ namespace DaldeTix {
                     value = Convert.ToInt32(splitStr[i]);
                 } catch (Exception ex) {
                     MessageBox.Show(ex.Message);
+                    break;
                 }
 
-                // Any value above 255 stops parsing, so that token and all following tokens are
+                // Any value outside 0-255 stops parsing, so that token and all following tokens are
                 // dropped.
-                if (value > 255) {
+                if (value < 0 || value > 255) {
                     break;
                 }
                 retStr = new StringBuilder().Append(retStr).Append(Convert.ToChar(value)).ToString();
@@ -111,7 +112,7 @@ namespace DaldeTix {
                     value = Convert.ToInt32(splitStr[i], 16);
                 } catch (Exception ex) {
                     MessageBox.Show(ex.Message);
-                    // Unlike the decimal path, a malformed hex token ends parsing and keeps only
+                    // As in the decimal path, a malformed hex token ends parsing and keeps only
                     // the bytes before it.
                     break;
                 }
@@ -179,8 +180,9 @@ namespace DaldeTix {
                     value = Convert.ToInt32(splitStr[i]);
                 } catch (Exception ex) {
                     MessageBox.Show(ex.Message);
+                    break;
                 }
-                if (value > 255) {
+                if (value < 0 || value > 255) {
                     break;
                 }
                 retList.Add((byte)value);

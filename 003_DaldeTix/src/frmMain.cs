@@ -454,7 +454,7 @@ namespace DaldeTix
       }
       catch (System.Exception e)
       {
-        string.Format("\n -------Save to XML File {0} Exception-------\n{1}", filename, e.ToString());
+        MessageBox.Show(string.Format("\n -------Save to XML File {0} Exception-------\n{1}", filename, e.ToString()));
         ret = false;
       }
       return ret;

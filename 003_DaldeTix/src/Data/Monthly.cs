@@ -39,7 +39,7 @@ namespace DaldeTix.Data
         }
 
 
-        public int IntervalMonth = 0;
+        public int IntervalMonth = 1;
         public int DayOfMonth = 0;
         /// <summary>
         /// Values 1 to 4 pick the nth occurrence and 5 means the last one; GetCommentsString reads
@@ -136,7 +136,8 @@ namespace DaldeTix.Data
             if (total < 0)
                 return false;
 
-            // A zero IntervalMonth throws DivideByZeroException here.
+            // IntervalMonth starts at 1, as Daily's IntervalDay does, so a rule left at its default
+            // matches every month.
             return total % IntervalMonth == 0;
         }
 

@@ -35,9 +35,10 @@ namespace DaldeTix.Data
         }
 
         /// <summary>
-        /// Used as a divisor in CheckWeek, so a value of zero throws when a day is tested.
+        /// Used as a divisor in CheckWeek; it starts at 1, so a rule left at its default matches
+        /// every week.
         /// </summary>
-        public int IntervalWeek = 0;
+        public int IntervalWeek = 1;
         /// <summary>
         /// Day list, 0-Sun,1-Mon,2-Tue,3-Wed,4-Thu,5-Fri,6-Sat
         /// </summary>
