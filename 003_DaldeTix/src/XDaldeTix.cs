@@ -474,9 +474,10 @@ namespace DaldeTix
             DataList.MoveUp(index);
 
             RefreshItem(ListView.Items[index], DataList.GetItem(index));
+            // As in the base class, the old row is deselected so the selection follows the moved
+            // rule.
+            ListView.Items[index].Selected = false;
             RefreshItem(ListView.Items[index - 1], DataList.GetItem(index - 1));
-            // Unlike the base class, the old row is not deselected, so both swapped rows stay
-            // selected.
             ListView.EnsureVisible(index);
         }
 
@@ -514,6 +515,7 @@ namespace DaldeTix
             DataList.MoveDown(index);
 
             RefreshItem(ListView.Items[index], DataList.GetItem(index));
+            ListView.Items[index].Selected = false;
             RefreshItem(ListView.Items[index + 1], DataList.GetItem(index + 1));
             ListView.EnsureVisible(index);
         }

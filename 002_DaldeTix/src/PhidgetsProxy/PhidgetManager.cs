@@ -12,9 +12,10 @@ namespace DaldeTix.PhidgetsProxy
 
         public PhidgetsDeviceInfo[] EnumDevices()
         {
+            Phidgets.Manager phidgetManager = null;
             try
             {
-                Phidgets.Manager phidgetManager = new Phidgets.Manager();
+                phidgetManager = new Phidgets.Manager();
                 phidgetManager.open();
                 // The collection is kept in a field, so it is replaced on every call.
                 Devices = phidgetManager.Devices;
@@ -38,6 +39,12 @@ namespace DaldeTix.PhidgetsProxy
             catch (System.Exception)
             {
             } // catch (System.Exception)
+            finally
+            {
+                // Closed on every path; callers get copies of the device data, not library objects.
+                if (phidgetManager != null)
+                    phidgetManager.close();
+            }
             // Reached both when no device is listed and when any exception is swallowed, so
             // callers cannot tell the two apart.
             return null;

@@ -63,6 +63,7 @@ namespace DaldeTix.Data
 			ci.TipText = this.TipText;
 			ci.Visible = this.Visible;
 			ci.Url = this.Url;
+			ci.Model = this.Model;
 			// Config is cloned rather than shared so size edits on the copy do not affect the
 			// original.
 			ci.Config = this.Config.Clone();

@@ -149,6 +149,7 @@ namespace DaldeTix.Data
 
 			p.CloseInterval = this.CloseInterval;
 			p.OpenInterval = this.OpenInterval;
+			p.CheckInterval = this.CheckInterval;
 			p.Enabled = this.Enabled;
 
 			return p;

@@ -72,8 +72,7 @@ namespace DaldeTix.Data
 
 
         /// <summary>
-        /// GraphicSize is not copied, so the copy goes back to standard; path is a string and is
-        /// shared safely.
+        /// path is a string and is shared safely.
         /// </summary>
         public override BaseInfo Clone()
         {
@@ -86,6 +85,7 @@ namespace DaldeTix.Data
             motor.TipText = this.TipText;
             motor.Visible = this.Visible;
             motor.Style = this.Style;
+            motor.GraphicSize = this.GraphicSize;
             motor.isTransparent = this.isTransparent;
             motor.path = this.path;
             motor.Config = Config.Clone();

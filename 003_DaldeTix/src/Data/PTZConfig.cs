@@ -24,6 +24,7 @@ namespace DaldeTix.Data
 			ptzConfig.HardwareType = this.HardwareType;
 			ptzConfig.PortData = this.PortData.Clone();
 			ptzConfig.Network = this.Network.Clone();
+			ptzConfig.EndDevice = this.EndDevice.Clone();
 			ptzConfig.InterfaceType = this.InterfaceType;
 			ptzConfig.DeviceID = this.DeviceID;
 			return ptzConfig;

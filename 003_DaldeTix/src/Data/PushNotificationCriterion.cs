@@ -34,10 +34,10 @@ namespace DaldeTix.Data
             {
                 bool value = false;
 
-                // Indexes the status array from zero with BankID * 8 and ignores firstBank. For
-                // example, BankID 1 and ChannelID 3 read bit 3 of bankStatus[8]. A short array
-                // throws IndexOutOfRangeException.
-                if (ByteLib.GetBit(bankStatus[BankID * 8], (byte)ChannelID) > 0)
+                // The status array holds one byte per bank, starting at firstBank. For example,
+                // BankID 1 and ChannelID 3 with firstBank 0 read bit 3 of bankStatus[1]. A short
+                // array throws IndexOutOfRangeException.
+                if (ByteLib.GetBit(bankStatus[BankID - firstBank], (byte)ChannelID) > 0)
                 {
                     value = true;
                 }

@@ -46,11 +46,12 @@ namespace DaldeTix.Data
 		public ScheduleStatusType[] Match(DateTime curTime)
 		{
 			ArrayList l=new ArrayList();
-			// mLastCheckTime is never set, so this realigns StartTime to today's date on every
-			// call.
+			// StartTime is moved to today's date on the first call only; later days are handled
+			// by the roll-over below.
 			if(mLastCheckTime==DateTime.MinValue)
 			{
 				AdjustTime(curTime);
+				mLastCheckTime = curTime;
 			}
 			// Only rolls forward when outside the window, so a window running past midnight keeps
 			// today's StartTime until it is left.

@@ -50,7 +50,9 @@ namespace DaldeTix.Data
 
 			s += string.Format("----------------{0}", System.Environment.NewLine);
 			s += "ButtonText: " + ButtonText + System.Environment.NewLine;
-			s += "Font: " + Font.ToString() + System.Environment.NewLine;
+			Font font = Font;
+			s += "Font: " + font.ToString() + System.Environment.NewLine;
+			font.Dispose();
 			s += "BackColor: " + BackColor.ToString() + System.Environment.NewLine;
 			s += "ForeColor: " + ForeColor.ToString() + System.Environment.NewLine;
 			s += "ImageName: " + ImagePath + System.Environment.NewLine;
@@ -68,7 +70,7 @@ namespace DaldeTix.Data
 			vf.BackColor = BackColor;			
 			vf.ForeColor = ForeColor;
 			vf.BackColor = BackColor;
-			vf.Font = Font;
+			vf.FontString = FontString;
 			vf.ImagePath = ImagePath;
 			vf.IsTransparent = IsTransparent;
 			vf.ButtonText = ButtonText;
@@ -88,7 +90,7 @@ namespace DaldeTix.Data
 			dest.BackColor = src.BackColor;			
 			dest.ForeColor = src.ForeColor;
 			dest.BackColor = src.BackColor;
-			dest.Font = src.Font;
+			dest.FontString = src.FontString;
 			dest.ImagePath = src.ImagePath;
 			dest.IsTransparent = src.IsTransparent;
 			dest.ButtonText = src.ButtonText;
@@ -134,8 +136,8 @@ namespace DaldeTix.Data
 			set
 			{
 				// Stores Name,Size,Style with Style as its integer flag value; a 12pt bold Arial
-				// gives "Arial,12,1". Size.ToString uses the current culture.
-				FontString = value.Name + "," + value.Size.ToString() + "," + ((int)(value.Style)).ToString();
+				// gives "Arial,12,1". Size is written in the invariant culture, as it is read back.
+				FontString = value.Name + "," + value.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ((int)(value.Style)).ToString();
 			}
 		}
 

@@ -70,6 +70,7 @@ namespace DaldeTix.Timer
 			// Run state is copied too, so a clone of a running timer keeps counting from the same
 			// start.
 			clone.StartTime = StartTime;
+			clone.LastCheckTime = LastCheckTime;
 			clone.Loop = Loop;
 			return clone;
 		}

@@ -335,8 +335,9 @@ namespace DaldeTix.Controller.Devices{
 
 		//Filter the reply buffer, return when found one data package
 		byte[] DecodedApiPackage(params byte[] data){
-			// Only a buffer holding exactly one package with no trailing bytes is accepted.
-			if(data[0] != 0xAA){
+			// Only a buffer holding exactly one package with no trailing bytes is accepted; a
+			// partial read shorter than header, length and checksum is not a package yet.
+			if(data.Length < 3 || data[0] != 0xAA){
 				return null;
 			}
 			int len = data[1];

@@ -129,7 +129,7 @@ namespace DaldeTix.Controller.Devices{
 			if(ret != null){
 				// Big-endian 16-bit result, folded into a signed value and scaled down by 128.
 				int val = (int)(ret[0]*256 + ret[1]);
-				if(val > 32767)val -= 65535;
+				if(val > 32767)val -= 65536;
 				return val >> 7;
 			}
 			return -1;

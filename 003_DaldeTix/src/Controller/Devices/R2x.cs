@@ -16,16 +16,19 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void _TurnOnRelay(RelayAction info) {
             mCom.WaitOne();
-            if (info.RelayID == 0) {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)1 });
+            try {
+                if (info.RelayID == 0) {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)1 });
+                }
+                else {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)3 });
+                }
             }
-            else {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)3 });
+            finally {
+                mCom.ReleaseOne();
             }
-
-            mCom.ReleaseOne();
         }
 
         /// <summary>
@@ -33,16 +36,19 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void _TurnOffRelay(RelayAction info) {
             mCom.WaitOne();
-            if (info.RelayID == 0) {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)0 });
+            try {
+                if (info.RelayID == 0) {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)0 });
+                }
+                else {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)2 });
+                }
             }
-            else {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)2 });
+            finally {
+                mCom.ReleaseOne();
             }
-
-            mCom.ReleaseOne();
         }
 
         /// <summary>
@@ -72,10 +78,14 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void SetRelayStatus(RelayAction info) {
             mCom.WaitOne();
-            mCom.WriteBytes(new[] { (byte)254 });
-            mCom.WriteBytes(new[] { (byte)6 });
-            mCom.WriteBytes(new[] { info.RelayStatus });
-            mCom.ReleaseOne();
+            try {
+                mCom.WriteBytes(new[] { (byte)254 });
+                mCom.WriteBytes(new[] { (byte)6 });
+                mCom.WriteBytes(new[] { info.RelayStatus });
+            }
+            finally {
+                mCom.ReleaseOne();
+            }
         }
 
         /// <summary>
@@ -83,18 +93,21 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void TurnOnRelayOnly(RelayAction info) {
             mCom.WaitOne();
-            if (info.RelayID == 0) {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)6 });
-                mCom.WriteBytes(new[] { (byte)1 });
+            try {
+                if (info.RelayID == 0) {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)6 });
+                    mCom.WriteBytes(new[] { (byte)1 });
+                }
+                else {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)6 });
+                    mCom.WriteBytes(new[] { (byte)2 });
+                }
             }
-            else {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)6 });
-                mCom.WriteBytes(new[] { (byte)2 });
+            finally {
+                mCom.ReleaseOne();
             }
-
-            mCom.ReleaseOne();
         }
 
         /// <summary>
@@ -103,34 +116,45 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void TurnOffRelayOnly(RelayAction info) {
             mCom.WaitOne();
-            if (info.RelayID == 0) {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)6 });
-                mCom.WriteBytes(new[] { (byte)2 });
+            try {
+                if (info.RelayID == 0) {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)6 });
+                    mCom.WriteBytes(new[] { (byte)2 });
+                }
+                else {
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)6 });
+                    mCom.WriteBytes(new[] { (byte)1 });
+                }
             }
-            else {
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)6 });
-                mCom.WriteBytes(new[] { (byte)1 });
+            finally {
+                mCom.ReleaseOne();
             }
-
-            mCom.ReleaseOne();
         }
 
         public override void TurnAllOn(RelayAction info) {
             mCom.WaitOne();
-            mCom.WriteBytes(new[] { (byte)254 });
-            mCom.WriteBytes(new[] { (byte)6 });
-            mCom.WriteBytes(new[] { (byte)3 });
-            mCom.ReleaseOne();
+            try {
+                mCom.WriteBytes(new[] { (byte)254 });
+                mCom.WriteBytes(new[] { (byte)6 });
+                mCom.WriteBytes(new[] { (byte)3 });
+            }
+            finally {
+                mCom.ReleaseOne();
+            }
         }
 
         public override void TurnAllOff(RelayAction info) {
             mCom.WaitOne();
-            mCom.WriteBytes(new[] { (byte)254 });
-            mCom.WriteBytes(new[] { (byte)6 });
-            mCom.WriteBytes(new[] { (byte)0 });
-            mCom.ReleaseOne();
+            try {
+                mCom.WriteBytes(new[] { (byte)254 });
+                mCom.WriteBytes(new[] { (byte)6 });
+                mCom.WriteBytes(new[] { (byte)0 });
+            }
+            finally {
+                mCom.ReleaseOne();
+            }
         }
 
         /// <summary>
@@ -139,16 +163,19 @@ namespace DaldeTix.Controller.Devices {
         /// </summary>
         public override void ToggleAllRelays(RelayAction info) {
             mCom.WaitOne();
-            var oldStatus = _GetRelayStatus(info);
-            if (oldStatus != -1) {
-                // Values above 3 give a negative result here, and the byte cast below wraps it.
-                oldStatus = 3 - oldStatus;
-                mCom.WriteBytes(new[] { (byte)254 });
-                mCom.WriteBytes(new[] { (byte)6 });
-                mCom.WriteBytes(new[] { (byte)oldStatus });
+            try {
+                var oldStatus = _GetRelayStatus(info);
+                if (oldStatus != -1) {
+                    // Values above 3 give a negative result here, and the byte cast below wraps it.
+                    oldStatus = 3 - oldStatus;
+                    mCom.WriteBytes(new[] { (byte)254 });
+                    mCom.WriteBytes(new[] { (byte)6 });
+                    mCom.WriteBytes(new[] { (byte)oldStatus });
+                }
             }
-
-            mCom.ReleaseOne();
+            finally {
+                mCom.ReleaseOne();
+            }
         }
     }
 }

@@ -141,12 +141,11 @@ namespace DaldeTix.Controller.Devices.BroadcastTools
             {
                 string[] parms = rv.Split(',');
 
-                // A reply without exactly one comma leaves SilenceStatus at its previous value. In
-                // the "silence,1" reply, int.Parse tolerates the trailing CR/LF, so "1\r\n" gives
-                // 1.
+                // A reply without exactly one comma leaves SilenceStatus at its previous value. The
+                // value's trailing CR/LF or ">" is trimmed, so "1\r\n" and "1>" both give 1.
                 if (parms.Length == 2)
                 {
-                    SilenceStatus = int.Parse(parms[1]);
+                    SilenceStatus = int.Parse(parms[1].Trim().TrimEnd('>'));
                 }
             }
             catch

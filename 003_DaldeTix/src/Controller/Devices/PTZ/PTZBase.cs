@@ -42,6 +42,7 @@ namespace DaldeTix.Controller.Devices.PTZ
                     var zigbeeCom = new ZigBeeWrapper(ZigBeeModem, mConfig.EndDevice.Address);
                     zigbeeCom.SetParameters(mConfig.EndDevice);
                     mCom = zigbeeCom;
+                    return true;
                 }
             }
 

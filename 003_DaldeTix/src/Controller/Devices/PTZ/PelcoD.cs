@@ -416,9 +416,10 @@ namespace DaldeTix.Controller.Devices.PTZ
             // Waits a fixed 100 ms for the reply before reading whatever has arrived.
             System.Threading.Thread.Sleep(100);
             byte[] inData = mCom.ReadAll();
-            // The reply is read as a big-endian value from bytes 4 and 5; fewer than six received
-            // bytes throw, and the result is not returned.
-            int panPos = (inData[4] << 8) + inData[5];
+            // The reply is read as a big-endian value from bytes 4 and 5 and handed back in
+            // act.Position; a reply of fewer than six bytes leaves Position as it was.
+            if (inData.Length >= 6)
+                act.Position = (inData[4] << 8) + inData[5];
         }
 
         public void GetTiltPosition(Data.PTZAction act)
@@ -437,7 +438,8 @@ namespace DaldeTix.Controller.Devices.PTZ
 
             System.Threading.Thread.Sleep(100);
             byte[] inData = mCom.ReadAll();
-            int tiltPos = (inData[4] << 8) + inData[5];
+            if (inData.Length >= 6)
+                act.Position = (inData[4] << 8) + inData[5];
 
         }
 
@@ -457,7 +459,8 @@ namespace DaldeTix.Controller.Devices.PTZ
 
             System.Threading.Thread.Sleep(100);
             byte[] inData = mCom.ReadAll();
-            int zoomPos = (inData[4] << 8) + inData[5];
+            if (inData.Length >= 6)
+                act.Position = (inData[4] << 8) + inData[5];
 
         }
 
@@ -477,7 +480,8 @@ namespace DaldeTix.Controller.Devices.PTZ
 
             System.Threading.Thread.Sleep(100);
             byte[] inData = mCom.ReadAll();
-            int focusPos = (inData[4] << 8) + inData[5];
+            if (inData.Length >= 6)
+                act.Position = (inData[4] << 8) + inData[5];
 
         }
 

@@ -254,8 +254,8 @@ namespace DaldeTix.Controller.Devices.PTZ
         }
 
         /// <summary>
-        /// Only the most recent kind of motion is stopped; a focus move is followed by the zoom
-        /// stop packet.
+        /// Only the most recent kind of motion is stopped; after a zoom or focus move both the zoom
+        /// and the focus stop packets are sent.
         /// </summary>
         public void Stop(Data.PTZAction act)
         {
@@ -268,6 +268,9 @@ namespace DaldeTix.Controller.Devices.PTZ
             else
             {
                 StopZoom(act);
+                // The focus stop differs from the zoom stop packet only in its command byte.
+                data[3] = 0x08;
+                mCom.WriteBytes(PrepareData());
             }   
         }
 
@@ -387,11 +390,11 @@ namespace DaldeTix.Controller.Devices.PTZ
         {
             if (act.Action != Data.PTZAction.enumActionType.SetTiltPosition) throw new Exception("Wrong ptz action");
             int tiltPos = act.Position;
-            // Pan nibbles are zero here and tilt fills the next four; this packet is longer than
-            // the pan packet.
+            // Pan nibbles are zero here and tilt fills the next four; this packet has the same
+            // 15 bytes as the pan packet.
             byte[] res = (new byte[]{(byte)(0x80 + act.CameraAddress), 0x01, 0x06, 0x02, 0x8C, 0x8C, 0, 0, 0, 0,
                 (byte)((tiltPos >> 12) & 0x0F),(byte)((tiltPos >> 8) & 0x0F),(byte)((tiltPos >> 4) & 0x0F),(byte)(tiltPos & 0x0F),
-            0,0,0,0,0xff});
+            0xff});
             mCom.WriteBytes(res);
         }
 

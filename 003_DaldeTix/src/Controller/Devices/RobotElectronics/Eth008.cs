@@ -56,22 +56,25 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
         }
         public override void TurnAllOn(RelayAction info)
         {
-            // No reply byte is read after this command, unlike SetRelayStatus.
+            // The reply byte is read, as in SetRelayStatus, so a later status read gets its own.
             byte[] cmdArray = {0x23, 0xFF};
             mCom.WriteBytes(cmdArray);
+            mCom.ReadByte();
         }
         public override void TurnAllOff(RelayAction info)
         {
             byte[] cmdArray = {0x23, 0x00};
             mCom.WriteBytes(cmdArray);
+            mCom.ReadByte();
         }
         public override void ToggleAllRelays(RelayAction info)
         { 
-            // Toggles the cached byte, which is only updated by _GetRelayStatus, so it can differ
-            // from the board.
+            // Reads the board first, so the inverse of its actual state is written.
+            _GetRelayStatus(info);
             mRelayStatus = (byte)(~mRelayStatus & 0xFF);
             byte[] cmdArray = {0x23, mRelayStatus};
             mCom.WriteBytes(cmdArray);
+            mCom.ReadByte();
         }
         public override void SetRelayStatus(RelayAction info)
         {

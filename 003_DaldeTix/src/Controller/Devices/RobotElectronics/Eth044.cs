@@ -12,7 +12,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
         RobotElectronicsConfig Config;
         /// <summary>
         /// Cached bank bytes; 0x23 writes both banks at once, so the bank not being changed is
-        /// resent from this cache.
+        /// resent from this cache, which is read from the board before each 0x23 command.
         /// </summary>
         byte mRelayStatus = 0x00;
         byte mOutputStatus = 0x00;
@@ -96,11 +96,11 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void TurnAllOn(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 			{
 				mRelayStatus = 0xFF;
-				// The other bank's cached byte is resent unchanged; a stale cache would overwrite
-				// that bank.
+				// The other bank's byte, just read from the board, is resent unchanged.
 				byte[] cmdArray = { 0x23, 0xFF, mOutputStatus };
             
 				mCom.WriteBytes(cmdArray);
@@ -118,6 +118,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void TurnAllOff(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 			{
 				mRelayStatus = 0x00;
@@ -138,6 +139,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void ToggleAllRelays(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 				mRelayStatus = (byte)(~mRelayStatus & 0xFF);
 			else if(info.BankID == 0x02)
@@ -151,11 +153,10 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void SetRelayStatus(RelayAction info)
         {
-
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 			{
-				// Only the other bank comes from the cache; the new value for this bank is not
-				// stored back.
+				// Only the other bank comes from the cache, refreshed just above.
 				byte[] cmdArray = { 0x23, info.RelayStatus, mOutputStatus };
 				mCom.WriteBytes(cmdArray);
 				mCom.ReadByte();

@@ -11,7 +11,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
         RobotElectronicsConfig Config;
         /// <summary>
         /// Cached bank bytes for banks 1, 2 and 3; the banks not being changed are resent from
-        /// here.
+        /// here, after a fresh read from the board.
         /// </summary>
         byte mRelayStatus1_8 = 0x00;
         byte mRelayStatus9_16 = 0x00;
@@ -109,6 +109,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void TurnAllOn(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 			{
 				mRelayStatus1_8 = 0xFF;
@@ -122,8 +123,8 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 				mRelayStatus17_20 = 0xFF;
 			}
 
-			// All three cached bytes are sent, so any stale cache overwrites the other banks. An
-			// unknown bank sends the cache unchanged.
+			// All three bytes are sent, the other banks as just read from the board. An unknown
+			// bank sends them unchanged.
 			byte[] cmdArray = { 0x23, mRelayStatus1_8, mRelayStatus9_16, mRelayStatus17_20 };            
 			mCom.WriteBytes(cmdArray);
 			mCom.ReadByte();
@@ -131,6 +132,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void TurnAllOff(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 			{
 				mRelayStatus1_8 = 0x00;
@@ -151,6 +153,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void ToggleAllRelays(RelayAction info)
         {
+			GetDeviceStatus();
 			if(info.BankID == 0x01)
 				mRelayStatus1_8 = (byte)(~mRelayStatus1_8 & 0xFF);
 			else if(info.BankID == 0x02)
@@ -166,6 +169,7 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
 
         public override void SetRelayStatus(RelayAction info)
         {
+			GetDeviceStatus();
 			// Unlike the two-bank boards, the new value is stored in the cache before sending.
 			if(info.BankID == 0x01)
 				mRelayStatus1_8 = info.RelayStatus;

@@ -69,8 +69,8 @@ namespace DaldeTix.Controller.Devices.RobotElectronics
         
         public override void ToggleAllRelays(RelayAction info)
         {
-            // Toggles the cached byte, which only _GetRelayStatus refreshes, so it can differ from
-            // the board.
+            // Reads the board first, so the inverse of its actual state is written.
+            _GetRelayStatus(info);
             mRelayStatus = (byte)(~mRelayStatus & 0xFF);
             byte[] cmdArray = { 0x5C, mRelayStatus };
             mCom.WriteBytes(cmdArray);

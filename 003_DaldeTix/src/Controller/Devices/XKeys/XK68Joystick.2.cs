@@ -5,10 +5,9 @@ using PIEHid32Net;
 namespace DaldeTix.Controller.Devices.XKeys
 {
    /// <summary>
-   /// Exposes three axes, but it has no InitDevice override, so the base InitDevice returns false.
-   /// cfg is not stored in Config.
+   /// The rest of XK68Joystick: its three axes and the constructor, which stores cfg in Config.
    /// </summary>
-   public class XK68Joystick:XKeyBase
+   public partial class XK68Joystick:XKeyBase
     {
         public InputValue JoystickX = new InputValue("Joystick X");
         public InputValue JoystickY = new InputValue("Joystick Y");
@@ -20,6 +19,7 @@ namespace DaldeTix.Controller.Devices.XKeys
         /// </summary>
         public XK68Joystick(XKeysConfig cfg)
         {
+            this.Config = cfg;
             mJoysticks = new InputValue[3];
             mJoysticks[0] = JoystickX;
             mJoysticks[1] = JoystickY;

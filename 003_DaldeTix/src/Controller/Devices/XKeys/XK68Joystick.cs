@@ -6,11 +6,7 @@ namespace DaldeTix.Controller.Devices.XKeys {
     /// <summary>
     /// Keypad reached through PIEHid32Net, read as 10 rows of 8 button bits.
     /// </summary>
-    public class XK68Joystick : XKeyBase {
-        public XK68Joystick(XKeysConfig cfg) : base() {
-            this.Config = cfg;
-        }
-
+    public partial class XK68Joystick : XKeyBase {
         public override bool InitDevice() {
             this.mDevice = null;
             PIEDevice[] devices = PIEDevice.EnumeratePIE();
