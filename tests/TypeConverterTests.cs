@@ -1,6 +1,6 @@
+using System.Windows.Forms;
 using DaldeTix;
 using DaldeTix.Data;
-using System.Windows.Forms;
 using Xunit;
 
 namespace DaldeTix.Tests
