@@ -5,7 +5,7 @@ using PIEHid32Net;
 namespace DaldeTix.Controller.Devices.XKeys
 {
    /// <summary>
-   /// The rest of XK68Joystick: its three axes and the constructor, which stores cfg in Config.
+   /// XK68Joystick's three joystick axes and its constructor, which stores cfg in Config.
    /// </summary>
    public partial class XK68Joystick:XKeyBase
     {
