@@ -27,7 +27,7 @@ namespace DaldeTix.Tests
       {
         foreach (Form open in Application.OpenForms)
         {
-          if (open is dong)
+          if (open is frmSetting)
           {
             timer.Stop();
             FormDriver.Find(open, "txtOffText").Text = "Lamp dark";

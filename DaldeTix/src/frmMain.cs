@@ -255,7 +255,7 @@ namespace DaldeTix
     private void settingToolStripMenuItem_Click(object sender, EventArgs e)
     {
       // The dialog gets the live Config object, and only OK triggers a repaint and save.
-      dong dlg = new dong(this.mConfig);
+      frmSetting dlg = new frmSetting(this.mConfig);
       if (dlg.ShowDialog() == DialogResult.OK)
       {
         this.RefreshControls();

@@ -1,6 +1,6 @@
 namespace DaldeTix
 {
-  partial class dong
+  partial class frmSetting
   {
     /// <summary>
     /// Required designer variable.
@@ -384,7 +384,7 @@ namespace DaldeTix
       this.btnCancel.TabIndex = 36;
       this.btnCancel.Text = "Cancel";
       // 
-      // dong
+      // frmSetting
       // 
       this.AcceptButton = this.btnOK;
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -431,7 +431,7 @@ namespace DaldeTix
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
-      this.Name = "dong";
+      this.Name = "frmSetting";
       this.ShowInTaskbar = false;
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "Setting";

@@ -9,11 +9,11 @@ namespace DaldeTix
   /// The Setting dialog: shows the Config it is given and, on OK only, writes the edited values
   /// back into it.
   /// </summary>
-  public partial class dong : Form
+  public partial class frmSetting : Form
   {
     private Config mConfig;
 
-    public dong(Config config)
+    public frmSetting(Config config)
     {
       this.InitializeComponent();
       this.mConfig = config;
