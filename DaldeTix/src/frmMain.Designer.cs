@@ -71,7 +71,7 @@ namespace DaldeTix
             this.aboutToolStripMenuItem,
             this.toolStripMenuItem1,
             this.exitToolStripMenuItem});
-      this.popUpMenu.Name = "contextMenuStrip1";
+      this.popUpMenu.Name = "popUpMenu";
       this.popUpMenu.Size = new System.Drawing.Size(113, 120);
       this.popUpMenu.Opening += new System.ComponentModel.CancelEventHandler(this.popUpMenu_Opening);
       // 

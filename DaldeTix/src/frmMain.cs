@@ -212,7 +212,7 @@ namespace DaldeTix
       this.RefreshControls();
     }
 
-    private void Form1_Deactivate(object sender, EventArgs e)
+    private void frmMain_Deactivate(object sender, EventArgs e)
     {
     }
 
