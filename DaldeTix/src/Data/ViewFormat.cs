@@ -137,7 +137,7 @@ namespace DaldeTix.Data
 			{
 				// Stores Name,Size,Style with Style as its integer flag value; a 12pt bold Arial
 				// gives "Arial,12,1". Size is written in the invariant culture, as it is read back.
-				FontString = value.Name + "," + value.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ((int)(value.Style)).ToString();
+				FontString = value.Name + "," + value.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ((int)value.Style).ToString();
 			}
 		}
 

@@ -134,7 +134,7 @@ namespace DaldeTix.Controller.Devices{
 
                 // Asks for 4 bytes of input line state starting at 0; the preallocated result is
                 // replaced by the reply.
-                WriteBytes((byte)254, (byte)175, (byte)0, (byte)(len));
+                WriteBytes((byte)254, (byte)175, (byte)0, (byte)len);
                 mCom.Sleep(50);
                 result = ReadApiBytes();
             }
@@ -172,7 +172,7 @@ namespace DaldeTix.Controller.Devices{
 			try{
 
 				mCom.Purge();
-				WriteBytes((byte)254, (byte)(195), (byte)info.ADChannel);
+				WriteBytes((byte)254, (byte)195, (byte)info.ADChannel);
 				Thread.Sleep(10);	
 				result = ReadApiByte();
 					
@@ -192,8 +192,8 @@ namespace DaldeTix.Controller.Devices{
 			try{
 				this.mCom.Purge();
 				// Bit mask with only this relay set, written through command 140 to the bank.
-				byte relayFlag = ByteLib.SetBit(0, (byte)(info.RelayID), (byte)(1));
-				this.WriteBytes((byte)(254), (byte)(140), (byte)(relayFlag), (byte)(info.BankID));
+				byte relayFlag = ByteLib.SetBit(0, (byte)info.RelayID, (byte)1);
+				this.WriteBytes((byte)254, (byte)140, relayFlag, info.BankID);
 				this.ReadApiByte();
 			}catch{
 				
@@ -206,8 +206,8 @@ namespace DaldeTix.Controller.Devices{
 			this.mCom.WaitOne();
 			try{
 				// Starts from all bits set and clears this relay's bit.
-				byte relayFlag = ByteLib.SetBit(0xFF, (byte)(info.RelayID), (byte)(0));
-				this.WriteBytes((byte)(254), (byte)(140), (byte)(relayFlag), (byte)(info.BankID));
+				byte relayFlag = ByteLib.SetBit(0xFF, (byte)info.RelayID, (byte)0);
+				this.WriteBytes((byte)254, (byte)140, relayFlag, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -217,7 +217,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void TurnAllOn(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)(254), (byte)(130), (byte)(info.BankID));
+				this.WriteBytes((byte)254, (byte)130, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -227,7 +227,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void TurnAllOff(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)(254), (byte)(129), (byte)(info.BankID));
+				this.WriteBytes((byte)254, (byte)129, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -237,7 +237,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void ToggleAllRelays(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)254, (byte)131, (byte)info.BankID);
+				this.WriteBytes((byte)254, (byte)131, info.BankID);
 			}catch{}
             mCom.ReleaseOne();
 		}
@@ -246,7 +246,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void SetRelayStatus(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)254, (byte)140, (byte)info.RelayStatus, (byte)info.BankID);
+				this.WriteBytes((byte)254, (byte)140, info.RelayStatus, info.BankID);
 			}catch{
 			}
 			this.mCom.ReleaseOne();			
@@ -320,7 +320,7 @@ namespace DaldeTix.Controller.Devices{
 			// Package is 0xAA, length, payload, checksum; e.g. 3 payload bytes make a 6-byte
 			// package.
 			byte[] result = new byte[data.Length+3];//header+len+checksum
-			result[0] = (byte)0xAA;
+			result[0] = 0xAA;
 			result[1] = (byte)data.Length;
 			Array.Copy(data, 0, result, 2, data.Length);//Fill data
 
@@ -350,7 +350,7 @@ namespace DaldeTix.Controller.Devices{
 			byte checksum = data[len+2];
 			// Overwrites the caller's buffer in place so the checksum is computed the same way as
 			// when encoding.
-			data[len+2] = (byte)0;
+			data[len+2] = 0;
 			byte chsum = ByteLib.CheckSum_A_B(data);
 			if(chsum == checksum){
 				return ret;//Data return

@@ -75,7 +75,7 @@ namespace DaldeTix.Controller.Devices{
                 mCom.WaitOne();
                 locked = true;
 
-                WriteBytes((byte)254, (byte)175, (byte)0, (byte)(len));
+                WriteBytes((byte)254, (byte)175, (byte)0, (byte)len);
                 mCom.Sleep(50);
                 result = ReadApiBytes();
             }
@@ -142,7 +142,7 @@ namespace DaldeTix.Controller.Devices{
 			try{
 
 				mCom.Purge();
-				WriteBytes((byte)254, (byte)(195), (byte)info.ADChannel);
+				WriteBytes((byte)254, (byte)195, (byte)info.ADChannel);
 				Thread.Sleep(10);	
 				result = ReadApiByte();
 					
@@ -161,8 +161,8 @@ namespace DaldeTix.Controller.Devices{
 			this.mCom.WaitOne();
 			try{
 				this.mCom.Purge();
-				byte relayFlag = ByteLib.SetBit(0, (byte)(info.RelayID), (byte)(1));
-				this.WriteBytes((byte)(254), (byte)(140), (byte)(relayFlag), (byte)(info.BankID));
+				byte relayFlag = ByteLib.SetBit(0, (byte)info.RelayID, (byte)1);
+				this.WriteBytes((byte)254, (byte)140, relayFlag, info.BankID);
 				this.ReadApiByte();
 			}catch{
 				
@@ -174,8 +174,8 @@ namespace DaldeTix.Controller.Devices{
 		public override void TurnOffRelayOnly(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				byte relayFlag = ByteLib.SetBit(0xFF, (byte)(info.RelayID), (byte)(0));
-				this.WriteBytes((byte)(254), (byte)(140), (byte)(relayFlag), (byte)(info.BankID));
+				byte relayFlag = ByteLib.SetBit(0xFF, (byte)info.RelayID, (byte)0);
+				this.WriteBytes((byte)254, (byte)140, relayFlag, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -185,7 +185,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void TurnAllOn(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)(254), (byte)(130), (byte)(info.BankID));
+				this.WriteBytes((byte)254, (byte)130, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -195,7 +195,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void TurnAllOff(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)(254), (byte)(129), (byte)(info.BankID));
+				this.WriteBytes((byte)254, (byte)129, info.BankID);
 			}catch{							
 			}
 			this.mCom.ReleaseOne();
@@ -205,7 +205,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void ToggleAllRelays(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)254, (byte)131, (byte)info.BankID);
+				this.WriteBytes((byte)254, (byte)131, info.BankID);
 			}catch{}
             mCom.ReleaseOne();
 		}
@@ -214,7 +214,7 @@ namespace DaldeTix.Controller.Devices{
 		public override void SetRelayStatus(RelayAction info){
 			this.mCom.WaitOne();
 			try{
-				this.WriteBytes((byte)254, (byte)140, (byte)info.RelayStatus, (byte)info.BankID);
+				this.WriteBytes((byte)254, (byte)140, info.RelayStatus, info.BankID);
 			}catch{
 			}
 			this.mCom.ReleaseOne();			
@@ -295,7 +295,7 @@ namespace DaldeTix.Controller.Devices{
 		//Encode a send data to package
 		byte[] EncodeApiPackage(params byte[] data){
 			byte[] result = new byte[data.Length+3];//header+len+checksum
-			result[0] = (byte)0xAA;
+			result[0] = 0xAA;
 			result[1] = (byte)data.Length;
 			Array.Copy(data, 0, result, 2, data.Length);//Fill data
 
@@ -319,7 +319,7 @@ namespace DaldeTix.Controller.Devices{
 			Array.Copy(data, 2, ret, 0, len);//copy data
 
 			byte checksum = data[len+2];
-			data[len+2] = (byte)0;
+			data[len+2] = 0;
 			byte chsum = ByteLib.CheckSum_A_B(data);
 			if(chsum == checksum){
 				return ret;//Data return

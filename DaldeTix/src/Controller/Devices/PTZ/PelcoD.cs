@@ -121,16 +121,16 @@ namespace DaldeTix.Controller.Devices.PTZ
             // The address is truncated to one byte; values above 255 wrap.
             data[1] = (byte)act.CameraAddress;
 
-            data[2] = (byte)0;
-            data[3] = (byte)0;
+            data[2] = 0;
+            data[3] = 0;
 
-            data[4] = (byte)0;
-            data[5] = (byte)0;
-            data[6] = (byte)0;
+            data[4] = 0;
+            data[5] = 0;
+            data[6] = 0;
 
             // Only speeds 1 to 63 in either direction set a direction bit; zero or anything at or
             // beyond 64 leaves pan stopped.
-            if ((act.PanSpeed < 0x40)
+            if ((act.PanSpeed < Constants.MaxSpeed)
                 && (act.PanSpeed > 0x00))
             {
                 // Positive pan sets bit 0x02 and the magnitude goes in byte 4, e.g. PanSpeed -20
@@ -139,21 +139,21 @@ namespace DaldeTix.Controller.Devices.PTZ
                 data[4] = (byte)act.PanSpeed;
             }
             else if ((act.PanSpeed < 0x00)
-                && (act.PanSpeed > -0x40))
+                && (act.PanSpeed > -Constants.MaxSpeed))
             {
                 data[3] |= 0x04;
                 data[4] = (byte)Math.Abs(act.PanSpeed);
             }
             // Tilt follows the same rule into byte 5; both axes can be set at once, e.g. pan 10
             // and tilt -5 give byte 3 = 0x12.
-            if ((act.TiltSpeed < 0x40)
+            if ((act.TiltSpeed < Constants.MaxSpeed)
                 && (act.TiltSpeed > 0x00))
             {
                 data[3] |= 0x08;
                 data[5] = (byte)act.TiltSpeed;
             }
             else if ((act.TiltSpeed < 0x00)
-                && (act.TiltSpeed > -0x40))
+                && (act.TiltSpeed > -Constants.MaxSpeed))
             {
                 data[3] |= 0x10;
                 data[5] = (byte)Math.Abs(act.TiltSpeed);
@@ -204,7 +204,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             if (act.Action != Data.PTZAction.enumActionType.FocusNear) throw new Exception("Wrong ptz action");
             data[1] = (byte)act.CameraAddress;
             
-            data[2] = (byte)0x01;
+            data[2] = 0x01;
             data[3] = 0;
 
             data[4] = 0;
@@ -220,8 +220,8 @@ namespace DaldeTix.Controller.Devices.PTZ
             if (act.Action != Data.PTZAction.enumActionType.FocusFar) throw new Exception("Wrong ptz action");
             data[1] = (byte)act.CameraAddress;
             
-            data[2] = (byte)0x00;
-            data[3] = (byte)0x80;
+            data[2] = 0x00;
+            data[3] = 0x80;
 
             data[4] = 0;
             data[5] = 0;

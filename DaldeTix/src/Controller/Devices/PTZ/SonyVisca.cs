@@ -144,13 +144,10 @@ namespace DaldeTix.Controller.Devices.PTZ
         {
             if (act.Action != DaldeTix.Data.PTZAction.enumActionType.PanTilt) throw new Exception("Wrong ptz action");
 
-            int maxMoveSpeedX = MaxMoveSpeedX;
-            int maxMoveSpeedY = MaxMoveSpeedY;
-
             // Speed magnitudes 0 to 63 are scaled to 0 to 0x18 for pan, e.g. 63 gives 24 and 32
             // gives 12; the sign becomes the direction byte.
-            byte speedX = (byte)PTZBase.Constants.MapTo(Math.Abs(act.PanSpeed), Constants.MaxSpeed - 1, 0, maxMoveSpeedX);
-            byte speedY = (byte)PTZBase.Constants.MapTo(Math.Abs(act.TiltSpeed), Constants.MaxSpeed - 1, 0, maxMoveSpeedY);
+            byte speedX = (byte)PTZBase.Constants.MapTo(Math.Abs(act.PanSpeed), Constants.MaxSpeed - 1, 0, MaxMoveSpeedX);
+            byte speedY = (byte)PTZBase.Constants.MapTo(Math.Abs(act.TiltSpeed), Constants.MaxSpeed - 1, 0, MaxMoveSpeedY);
 
             ResetDataBuffer();
             // Addresses above 127 overflow the one-byte header.
@@ -190,7 +187,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             data[1] = 0x01;
             data[2] = 0x04;
             data[3] = 0x07;
-            data[4] = 0x02;
+            data[4] = ZoomTeleStandard;
             data[5] = 0xff;
             dataLength = 6;
 
@@ -208,7 +205,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             data[1] = 0x01;
             data[2] = 0x04;
             data[3] = 0x07;
-            data[4] = 0x03;
+            data[4] = ZoomWideStandard;
             data[5] = 0xff;
             dataLength = 6;
 
@@ -226,7 +223,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             data[1] = 0x01;
             data[2] = 0x04;
             data[3] = 0x08;
-            data[4] = 0x03;
+            data[4] = FocusNearStandard;
             data[5] = 0xff;
             dataLength = 6;
 
@@ -244,7 +241,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             data[1] = 0x01;
             data[2] = 0x04;
             data[3] = 0x08;
-            data[4] = 0x02;
+            data[4] = FocusFarStandard;
             data[5] = 0xff;
             dataLength = 6;
 
@@ -314,7 +311,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             data[1] = 0x01;
             data[2] = 0x04;
             data[3] = 0x3F;
-            data[4] = 0x01;
+            data[4] = SetPresetCommand;
             // The camera numbers presets from zero, so preset 1 is sent as 0; preset 0 wraps to
             // 0xFF.
             data[5] = (byte)(act.Preset - 1);
@@ -333,7 +330,7 @@ namespace DaldeTix.Controller.Devices.PTZ
              data[1] = 0x01;
              data[2] = 0x04;
              data[3] = 0x3F;
-             data[4] = 0x02;
+             data[4] = GotoPresetCommand;
              data[5] = (byte)(act.Preset - 1);
              data[6] = 0xff;
              dataLength = 7;
@@ -350,7 +347,7 @@ namespace DaldeTix.Controller.Devices.PTZ
              data[1] = 0x01;
              data[2] = 0x04;
              data[3] = 0x3F;
-             data[4] = 0x00;
+             data[4] = ClearPresetCommand;
              data[5] = (byte)(act.Preset - 1);
              data[6] = 0xff;
              dataLength = 7;
@@ -380,7 +377,7 @@ namespace DaldeTix.Controller.Devices.PTZ
             int panPos = act.Position;
             // The 16-bit pan position is split into four nibbles, high first, e.g. 0x1A2B gives 1,
             // 0xA, 2, 0xB; bits above 16 are dropped.
-            byte[] res = new byte[]{((byte)(0x80 + act.CameraAddress)), 0x01, 0x06, 0x02, 0x8C, 0x8C, (byte)((panPos >> 12)&0x0F),
+            byte[] res = new byte[]{(byte)(0x80 + act.CameraAddress), 0x01, 0x06, 0x02, 0x8C, 0x8C, (byte)((panPos >> 12)&0x0F),
                 (byte)((panPos >> 8)&0x0F), (byte)((panPos >> 4)&0x0F), (byte)(panPos&0x0F),0,0,0,0,0xff};
 
             mCom.WriteBytes(res);
