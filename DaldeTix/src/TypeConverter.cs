@@ -97,7 +97,7 @@ namespace DaldeTix {
                 if (value < 0 || value > 255) {
                     break;
                 }
-                retStr = new StringBuilder().Append(retStr).Append(Convert.ToChar(value)).ToString();
+                retStr += Convert.ToChar(value);
 
             }
             return retStr;
@@ -120,7 +120,7 @@ namespace DaldeTix {
                 if (value > 255) {
                     break;
                 }
-                retStr = new StringBuilder().Append(retStr).Append(Convert.ToChar(value)).ToString();
+                retStr += Convert.ToChar(value);
             }
             return retStr;
         }
