@@ -38,10 +38,10 @@ namespace DaldeTix.Controller.Devices.XKeys {
                 // Adds one entry per button, IDs 0 to 79, all with value -1 until the first report
                 // arrives.
                 int buttonrow = 10;
-                int buttonlie = 8; //每行几个
+                int buttoncolumn = 8; //每行几个
 
                 for (int i = 0; i < buttonrow; i++) {
-                    for (int j = 0; j < buttonlie; j++) {
+                    for (int j = 0; j < buttoncolumn; j++) {
                         int num = (int)System.Math.Pow(2, j);
                         int buttonnumber = 8 * i + j;
                         // This value is not used; lastdata is still all zero at this point.
@@ -190,10 +190,10 @@ namespace DaldeTix.Controller.Devices.XKeys {
                 //具体处理每个键的编码。
 
                 int buttonrow = 10;
-                int buttonlie = 8; //每行几个
+                int buttoncolumn = 8; //每行几个
                 string buttondetail = "Buttons: ";
                 for (int i = 0; i < buttonrow; i++) {
-                    for (int j = 0; j < buttonlie; j++) {
+                    for (int j = 0; j < buttoncolumn; j++) {
                         int num = (int)System.Math.Pow(2, j);
                         int buttonnumber = 8 * i + j;
                         // Row i of button bits is at byte i + 3, so button 13 is bit 5 of byte 4.
