@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Xml.Serialization;
 
-using PrireMex.Data;
+using CommOp.Data;
 
 using DaldeTix.Data;
 
