@@ -380,7 +380,7 @@ namespace DaldeTix
                     // others stay in the shared buffer.
                     if (type2.IsSubclassOf(type) || type2 == type)
                     {
-                        InsertItem((CommOp.Data.BaseData)list.GetItem(i).Paste(), index);
+                        InsertItem(list.GetItem(i).Paste(), index);
                     }
                 }
             }
@@ -408,14 +408,14 @@ namespace DaldeTix
 
                 for (int i = list.GetItemCount() - 1; i >= 0; i--)
                 {
-                    InsertItem(((CommOp.Data.BaseData)(list.GetItem(i))).Paste(), index);
+                    InsertItem(list.GetItem(i).Paste(), index);
                 }
             }
             else
             {
                 for (int i = 0; i < list.GetItemCount(); i++)
                 {
-                    AppendItem((CommOp.Data.BaseData)(list.GetItem(i)).Copy());
+                    AppendItem(list.GetItem(i).Copy());
                 }
             }
 

@@ -26,10 +26,10 @@ namespace DaldeTix.Data
 			HttpRequestRule p = new HttpRequestRule();
 
 			if( this.Criterion != null )
-				p.Criterion = (NCriterion) this.Criterion.Clone();
+				p.Criterion = this.Criterion.Clone();
 
 			if( this.HttpAction != null )
-				p.HttpAction = (ActionBase) this.HttpAction.Clone();
+				p.HttpAction = this.HttpAction.Clone();
 
 			p.Name = this.Name;
 			p.Comment = this.Comment;
@@ -130,19 +130,19 @@ namespace DaldeTix.Data
 			XKeysRule p = new XKeysRule();
 
 			if( this.Criterion != null )
-				p.Criterion = (NCriterion) this.Criterion.Clone();
+				p.Criterion = this.Criterion.Clone();
 
 			if( this.CloseAction != null )
-				p.CloseAction = (ActionBase) this.CloseAction.Clone();
+				p.CloseAction = this.CloseAction.Clone();
 
 			if( this.OpenAction != null )
-				p.OpenAction = (ActionBase) this.OpenAction.Clone();
+				p.OpenAction = this.OpenAction.Clone();
 
 			if( this.CloseToOpenAction != null )
-				p.CloseToOpenAction = (ActionBase) this.CloseToOpenAction.Clone();
+				p.CloseToOpenAction = this.CloseToOpenAction.Clone();
 
 			if( this.OpenToCloseAction != null )
-				p.OpenToCloseAction = (ActionBase) this.OpenToCloseAction.Clone();
+				p.OpenToCloseAction = this.OpenToCloseAction.Clone();
 
 			p.Name = this.Name;
 			p.Comment = this.Comment;
