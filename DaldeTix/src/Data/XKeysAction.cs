@@ -84,7 +84,7 @@ namespace DaldeTix.Data
                     retVal += GetSetLEDDescription();
                     break;
                 case enumXkeysAction.TurnOnOffRowsOfBacklights:
-                    retVal += GetTrunOnOffRowsOfBackLightsDescription();
+                    retVal += GetTurnOnOffRowsOfBackLightsDescription();
                     break;
                 case enumXkeysAction.SetIndividualBacklights:
                     retVal += GetSetIndividualBackLightsDescription();
@@ -135,7 +135,7 @@ namespace DaldeTix.Data
             return description;
         }
 
-        private string GetTrunOnOffRowsOfBackLightsDescription()
+        private string GetTurnOnOffRowsOfBackLightsDescription()
         {
             string description = string.Empty;
             // BackLightBank 0 is described as bank 1; any other value is described as bank 2.
