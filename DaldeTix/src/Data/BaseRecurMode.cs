@@ -208,7 +208,8 @@ namespace DaldeTix.Data
 
 			// Every matching call increments the count, so calling Match repeatedly within one
 			// window counts each call toward RepeatCount.
-			this.currentCount = res ? ++currentCount : currentCount;
+			if( res )
+				this.currentCount++;
 
 			return res;
 		}
